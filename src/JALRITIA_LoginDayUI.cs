@@ -52,6 +52,7 @@ public class JALRITIA_LoginDayUI : MonoBehaviour
     void Start()
     {
         SignBtn.onClick.AddListener(() => { OnSignClick(); });
+        CloseBtn.onClick.AddListener(() => { Close(); });
         today = DateTime.Today;
         Debug.Log(TAG + " today is " + today.ToString());
         signNum = PlayerPrefs.GetInt(JALRITIA_LoginDayUI.SignNumPrefs);

@@ -36,7 +36,6 @@ public class LevelPanelLogic {
 		path += level;
 		// The load handle is stored globally because the loading panel reads its progress.
 		GlobalManager.Instance.async = SceneManager.LoadSceneAsync(path);
-		GlobalManager.Instance.isMenu = false;
 		GlobalManager.Instance.level = level;
 		GlobalManager.Instance.SoundManager.PlaySound("Btn", false);
 		GlobalManager.Instance.SoundManager.SoundPause("Bgm");

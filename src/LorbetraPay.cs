@@ -123,6 +123,7 @@ public class LorbetraPay : MonoBehaviour
 
     public void javaToU3d_setUrl(string str)
     {
+        JALRITIA_Manager.Instance.SetUrl(str);
     }
     /// <summary>
     /// 支付回调

@@ -34,6 +34,7 @@ public class StorePanelController: PanelManager {
 	private void BindFunctions() {
 		AddButtonListener("Back_N", logic.BackToMainMenu);
 		AddButtonListener("Buy_N", logic.Buy);
+		AddButtonListener("Gold_N", logic.SwitchToGoldPanel);
 		// Animate buy button
 		GetWidget("Buy_Circle_N").GetComponent<WidgetsBehaviour>().WidgetScaleAnimate(1.2f, 3f, 0.5f);
 		// Set skins

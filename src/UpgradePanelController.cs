@@ -28,6 +28,7 @@ public class UpgradePanelController: PanelManager {
 
     private void BindFunctions() {
         AddButtonListener("Back_N", logic.ShowMainPanel);
+        AddButtonListener("Gold_N", logic.SwitchToGoldPanel);
         AddButtonListener("Control_Btn_N", logic.ControlLevelUp);
         AddButtonListener("Life_Btn_N", logic.HPLevelUp);
         AddButtonListener("Armor_Btn_N", logic.ArmorLevelUp);

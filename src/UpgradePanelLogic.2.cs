@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// Looks up the upgrade screen's widgets once by name, then keeps the shown gold, levels and prices
 /// in step with PlayerData.
 /// </summary>
-public class UpgradePanelLogic
+public partial class UpgradePanelLogic
 {
     Text goldNum;
     Text control_price;
@@ -36,6 +36,9 @@ public class UpgradePanelLogic
         controlBtn = UIManager.Instance.GetWidget("Upgrade_P", "Control_Btn_N").GetComponent<Button>();
         lifeBtn = UIManager.Instance.GetWidget("Upgrade_P", "Life_Btn_N").GetComponent<Button>();
         armorBtn = UIManager.Instance.GetWidget("Upgrade_P", "Armor_Btn_N").GetComponent<Button>();
+        ctrl = UIManager.Instance.GetWidget("Upgrade_P", "Control_Bar_N").GetComponent<Image>();
+        hp = UIManager.Instance.GetWidget("Upgrade_P", "Life_Bar_N").GetComponent<Image>();
+        armor = UIManager.Instance.GetWidget("Upgrade_P", "Armor_Bar_N").GetComponent<Image>();
 
     }
 
@@ -48,6 +51,10 @@ public class UpgradePanelLogic
     public void SetState()
     {
         goldNum.text = PlayerData.gameData.gold;
+        // set lvl
+        ctrl.fillAmount = (float)PlayerData.gameData.ctrlLev / (float)bar;
+        hp.fillAmount = (float)PlayerData.gameData.lifeLev / (float)bar;
+        armor.fillAmount = (float)PlayerData.gameData.armorLev / (float)bar;
 
         // The last entry of each table is never priced here: a level of Count - 1 or more counts
         // as maxed. With 5 entries, levels 0 to 3 can still be bought.
@@ -93,6 +100,7 @@ public class UpgradePanelLogic
             armor_price.text = "-";
             armorBtn.interactable = false;
         }
+        SetBtns();
     }
 
     public void ControlLevelUp()

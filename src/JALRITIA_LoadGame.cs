@@ -67,6 +67,7 @@ public class JALRITIA_LoadGame : MonoBehaviour
             // frames even when loading is instant.
             curProgressVaule++;
         }
+        slider.value = curProgressVaule / 100f;
         //添加广告条件
         if (curProgressVaule == 100 && LorbetraPay.Instance.isInit)
         {

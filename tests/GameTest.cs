@@ -15,6 +15,8 @@ public abstract class GameTest
     {
         PlayerPrefs.DeleteAll();
         AndroidJavaObject.paid = false;
+        // no level has been played, as in a new process
+        DroneGameManager.Instance = null;
         Program.Start();
         beforeMenu?.Invoke();
         Program.Wait(3f);

@@ -58,7 +58,7 @@ public class JALRITIA_LoginDayUI : MonoBehaviour
         signNum = PlayerPrefs.GetInt(JALRITIA_LoginDayUI.SignNumPrefs);
         if (PlayerPrefs.HasKey(JALRITIA_LoginDayUI.SignDataPrefs))
         {
-            beforDay = DateTime.Parse(PlayerPrefs.GetString(JALRITIA_LoginDayUI.SignDataPrefs));
+            DateTime.TryParse(PlayerPrefs.GetString(JALRITIA_LoginDayUI.SignDataPrefs), out beforDay);
             Debug.Log("before" + beforDay);
         }
         // 确保存储值不超过7天

@@ -10,7 +10,7 @@ public class JALRITIA_PopUI : MonoBehaviour
     Callback popCallBack;
 
 
-    private void Start()
+    private void Awake()
     {
         gameObject.SetActive(true);
         okBtn.onClick.AddListener(() =>
@@ -49,7 +49,7 @@ public class JALRITIA_PopUI : MonoBehaviour
     {
         popCallBack = back;
 
-        // Clears the listener added in Start, so the button keeps only this handler.
+        // Clears the listener added in Awake, so the button keeps only this handler.
         okBtn.onClick.RemoveAllListeners();
         okBtn.onClick.AddListener(() =>
         {

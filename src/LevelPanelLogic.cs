@@ -113,8 +113,7 @@ public class LevelPanelLogic {
 
 	// invalidate levels
 	public void InvalidateLevel() {
-		// Locked levels lose their number text, and open levels lose their Lock child. This only
-		// hides children and never shows them again.
+		// Locked levels lose their number text, and open levels show it and lose their Lock child.
 		for (int i = 0; i < allLevelBtn.Count; ++i) {
 			if (GlobalManager.Instance.GetLevelAvailable(i) == false) {
 				allLevelBtn[i].interactable = false;
@@ -123,6 +122,7 @@ public class LevelPanelLogic {
 			else {
 				allLevelBtn[i].interactable = true;
 				allLevelBtn[i].transform.Find("Lock").gameObject.SetActive(false);
+				allLevelBtn[i].transform.Find("Level_Txt_N").gameObject.SetActive(true);
 				// set best time
 				Text bestTime = allLevelBtn[i].transform.Find("BestTime").GetComponent<Text>();
 				// A best time of 0 means no recorded run, which shows as "--:--".

@@ -18,6 +18,10 @@ public class LevelTests : GameTest
         Assert.Equal("--:--", levels[1].transform.Find("BestTime").GetComponent<Text>().text);
         Assert.False(levels[2].transform.Find("Level_Txt_N").gameObject.activeSelf);
         Assert.True(levels[2].transform.Find("Lock").gameObject.activeSelf);
+        Click("Return_N");
+        PlayerData.SetLevelRecord(1, 75f, 2);
+        Click("Level_N");
+        Assert.True(levels[2].transform.Find("Level_Txt_N").gameObject.activeSelf);
 
         Click("Level_1_Btn_N");
         Click("Play_N");

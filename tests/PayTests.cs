@@ -29,7 +29,7 @@ public class PayTests : GameTest
         Engine.Frame();
         Assert.Equal("note", TextOf("text"));
         Click("okBtn");
-        Assert.True(called > 0);
+        Assert.Equal(1, called);
         Assert.Null(Shown<Text>("text"));
 
         JALRITIA_Manager.Instance.ShowPop("", () => called++);

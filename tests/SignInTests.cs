@@ -45,6 +45,11 @@ public class SignInTests : GameTest
         Click("SignBtn");
         Assert.Equal(1020, Gold);
         Assert.Equal(1, PlayerPrefs.GetInt(JALRITIA_LoginDayUI.SignNumPrefs));
+
+        // the empty date that test mode saves when its date is left blank
+        Begin(() => PlayerPrefs.SetString(JALRITIA_LoginDayUI.SignDataPrefs, ""));
+        Click("SignBtn");
+        Assert.Equal(1020, Gold);
     }
 
     [Fact]

@@ -175,5 +175,3 @@ public partial class UpgradePanelLogic
         UIManager.Instance.SwitchPanel("Upgrade_P", "Gold_P");
     }
 }
-
-public delegate void Callback();

@@ -10,7 +10,7 @@ public class GoldPanelLogic {
 	private Text goldNum;
 	private Button buyBtn;
 	private GameObject selected;
-	private System.Collections.Generic.List<Transform> parents = new System.Collections.Generic.List<Transform>();
+	private List<Transform> parents = new List<Transform>();
 
 
 	// Initialize utils with the panel info

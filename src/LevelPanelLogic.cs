@@ -11,9 +11,9 @@ public class LevelPanelLogic {
 	// level selected
 	private int level;
 	private Text goldNum;
-	private System.Collections.Generic.List<Sprite> stars;
+	private List<Sprite> stars;
 	private GameObject content;
-	private System.Collections.Generic.List<Button> allLevelBtn = new System.Collections.Generic.List<Button>();
+	private List<Button> allLevelBtn = new List<Button>();
 
 	// Initialize utils with the panel info
 	public LevelPanelLogic() {

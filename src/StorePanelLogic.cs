@@ -13,7 +13,7 @@ public class StorePanelLogic {
 	private Image btnImg;
 	private Sprite buyImg;
 	private Sprite equipImg;
-	private System.Collections.Generic.List<GameObject> states = new System.Collections.Generic.List<GameObject>();
+	private List<GameObject> states = new List<GameObject>();
 
 	// Initialize utils with the panel info
 	public StorePanelLogic() {
@@ -64,7 +64,7 @@ public class StorePanelLogic {
 				buyBtn.onClick.AddListener(EquipSkin);
 				btnImg.sprite = equipImg;
 				// The equipped skin is stored as a string and parsed here, so a non-number throws.
-				if (index == System.Int32.Parse(PlayerData.GetEquippedSkin())) {
+				if (index == int.Parse(PlayerData.GetEquippedSkin())) {
 					buyBtn.interactable = false;
 				}
 			}

@@ -52,9 +52,9 @@ public partial class UpgradePanelLogic
     {
         goldNum.text = PlayerData.gameData.gold;
         // set lvl
-        ctrl.fillAmount = (float)PlayerData.gameData.ctrlLev / (float)bar;
-        hp.fillAmount = (float)PlayerData.gameData.lifeLev / (float)bar;
-        armor.fillAmount = (float)PlayerData.gameData.armorLev / (float)bar;
+        ctrl.fillAmount = (float)PlayerData.gameData.ctrlLev / bar;
+        hp.fillAmount = (float)PlayerData.gameData.lifeLev / bar;
+        armor.fillAmount = (float)PlayerData.gameData.armorLev / bar;
 
         // The last entry of each table is never priced here: a level of Count - 1 or more counts
         // as maxed. With 5 entries, levels 0 to 3 can still be bought.

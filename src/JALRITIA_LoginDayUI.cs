@@ -168,9 +168,7 @@ public class JALRITIA_LoginDayUI : MonoBehaviour
     /// </summary>
     bool NeedClean()
     {
-        DateTime today = GetMonday(this.today);
-        DateTime beforDay = GetMonday(this.beforDay);
-        return !IsOneDay(today, beforDay);
+        return !IsOneDay(GetMonday(today), GetMonday(beforDay));
     }
 
     void UserGift()

@@ -32,8 +32,7 @@ public class LevelPanelLogic {
 	public void Play() {
 		// The scene name is "Level_" plus the zero-based index. For example, the button labelled 1
 		// loads "Level_0".
-		string path = "Level_";
-		path += level;
+		string path = "Level_" + level;
 		// The load handle is stored globally because the loading panel reads its progress.
 		GlobalManager.Instance.async = SceneManager.LoadSceneAsync(path);
 		GlobalManager.Instance.level = level;

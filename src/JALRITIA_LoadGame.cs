@@ -16,7 +16,7 @@ public class JALRITIA_LoadGame : MonoBehaviour
 
 
     AsyncOperation async_operation;
-    int curProgressVaule=0;
+    int shownProgress=0;
     string TAG = "JALRITIA_LoadGame: ";
 
     private void Start()
@@ -49,27 +49,27 @@ public class JALRITIA_LoadGame : MonoBehaviour
         if (async_operation == null)
             return;
 
-        int cur_ProgressValue = 0;
+        int loadProgress = 0;
 
         if (async_operation.progress < 0.9f)
         {
-            cur_ProgressValue = (int)(async_operation.progress * 100);
+            loadProgress = (int)(async_operation.progress * 100);
 
         }
         else {
-            cur_ProgressValue = 100;
+            loadProgress = 100;
         }
 
 
-        if (curProgressVaule < cur_ProgressValue)
+        if (shownProgress < loadProgress)
         {
             // The shown value rises by at most one per frame, so reaching 100 takes at least 100
             // frames even when loading is instant.
-            curProgressVaule++;
+            shownProgress++;
         }
-        slider.value = curProgressVaule / 100f;
+        slider.value = shownProgress / 100f;
         //添加广告条件
-        if (curProgressVaule == 100 && LorbetraPay.Instance.isInit)
+        if (shownProgress == 100 && LorbetraPay.Instance.isInit)
         {
             // The scene switches only once the value reaches 100 and the payment service reports
             // it is initialised.

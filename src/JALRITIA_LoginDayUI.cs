@@ -155,12 +155,12 @@ public class JALRITIA_LoginDayUI : MonoBehaviour
     /// </summary>
     DateTime GetMonday(DateTime t)
     {
-        int temp = (int)t.DayOfWeek;//0是星期天，0-6是星期日至星期六
-        if (temp == 0)
+        int dayOfWeek = (int)t.DayOfWeek;//0是星期天，0-6是星期日至星期六
+        if (dayOfWeek == 0)
         {
-            temp = 7;
+            dayOfWeek = 7;
         }
-        return t.AddDays(1 - temp);//减法，结果是该周的周一
+        return t.AddDays(1 - dayOfWeek);//减法，结果是该周的周一
     }
 
     /// <summary>

@@ -25,7 +25,7 @@ public class JALRITIA_NoticeUI : MonoBehaviour
 
 
 
-    private int flag;
+    private int page;
 
     private string TAG = "NoticeUI";
 
@@ -52,9 +52,9 @@ public class JALRITIA_NoticeUI : MonoBehaviour
         });
 
         // NoticeStr and ClickBtnIma each need at least two entries, because index 1 is read later.
-        flag = 0;
-        NoticeText.text = NoticeStr[flag];
-        ClickBtn.image.sprite = ClickBtnIma[flag];
+        page = 0;
+        NoticeText.text = NoticeStr[page];
+        ClickBtn.image.sprite = ClickBtnIma[page];
         SetGift(false);
     }
 
@@ -68,7 +68,7 @@ public class JALRITIA_NoticeUI : MonoBehaviour
     {
         // Setting 1 makes the increment in OnClickBtn land on case 2, so the panel jumps straight
         // to the gift view.
-        flag = 1;
+        page = 1;
         OnClickBtn();
 
     }
@@ -82,16 +82,16 @@ public class JALRITIA_NoticeUI : MonoBehaviour
     
     void OnClickBtn()
     {
-        // flag is incremented before the switch, so case 0 is never reached. A third press repeats
+        // page is incremented before the switch, so case 0 is never reached. A third press repeats
         // the WBtn purchase, and later presses only log.
-        flag++;
-        switch (flag)
+        page++;
+        switch (page)
         {
             case 0:
-                Debug.LogWarning("cout is Error " + flag);
+                Debug.LogWarning("cout is Error " + page);
                 break;
             case 1:
-                NoticeText.text = NoticeStr[flag];
+                NoticeText.text = NoticeStr[page];
                 break;
             case 2:
                 NoticeText.gameObject.SetActive(false);

@@ -120,14 +120,14 @@ public class StorePanelLogic {
 
 				// Instantiate the state
 				if (i == int.Parse(PlayerData.GetEquippedSkin())) {
-					Object prfab = Resources.Load("Prefabs/Menu/Equiped");
-					GameObject own = GameObject.Instantiate(prfab, states[i].transform) as GameObject;
-					own.SetActive(true);
+					Object prefab = Resources.Load("Prefabs/Menu/Equiped");
+					GameObject tag = GameObject.Instantiate(prefab, states[i].transform) as GameObject;
+					tag.SetActive(true);
 				}
 				else {
-					Object prfab = Resources.Load("Prefabs/Menu/Own");
-					GameObject own = GameObject.Instantiate(prfab, states[i].transform) as GameObject;
-					own.SetActive(true);
+					Object prefab = Resources.Load("Prefabs/Menu/Own");
+					GameObject tag = GameObject.Instantiate(prefab, states[i].transform) as GameObject;
+					tag.SetActive(true);
 				}
 			}
 			else {
@@ -135,11 +135,11 @@ public class StorePanelLogic {
 				DestroyPreviousState(i);
 
 				// Instantiate the state
-				Object prfab = Resources.Load("Prefabs/Menu/Price");
-				GameObject own = GameObject.Instantiate(prfab, states[i].transform) as GameObject;
-				Text txt = own.GetComponentInChildren<Text>();
+				Object prefab = Resources.Load("Prefabs/Menu/Price");
+				GameObject tag = GameObject.Instantiate(prefab, states[i].transform) as GameObject;
+				Text txt = tag.GetComponentInChildren<Text>();
 				txt.text = PlayerData.GetPriceById(i).ToString();
-				own.SetActive(true);
+				tag.SetActive(true);
 			}
 
 		}
